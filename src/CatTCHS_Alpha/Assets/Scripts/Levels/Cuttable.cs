@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Cuttable : MonoBehaviour
+{
+    public bool isCut = false;
+}
