@@ -97,6 +97,11 @@ public class PlayerController : MonoBehaviour
             cookware.Process();
         }
 
+        if (Input.GetKeyDown(KeyCode.Return) && cuttingTable)
+        {
+            cuttingTable.Cut();
+        }
+
         if (collidingObject && collidingObject.CompareTag("Ingredient Box"))
         {
             GameManager.instance.SetObjectNameText(collidingObject.GetComponent<IngredientBox>().ingredientData.ingredientName, "IngredientBox");
