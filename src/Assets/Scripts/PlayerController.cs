@@ -125,6 +125,11 @@ public class PlayerController : MonoBehaviour
             cookware.Process();
         }
 
+        if (GetComponent<PlayerMovement>().isWalking && shadowCoroutine == null)
+        {
+            shadowCoroutine = StartCoroutine(ShadowCoroutine());
+        }
+
         if (!GetComponent<PlayerMovement>().isWalking && shadowCoroutine != null)
         {
             StopCoroutine(shadowCoroutine);
