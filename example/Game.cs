@@ -74,13 +74,10 @@ public static class Game
     {
         List<string> words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
         int frames = 1;
-        if (words.Count > 0 && int.TryParse(words[^1], out frames))
+        if (words.Count > 0 && int.TryParse(words[^1], out int count))
         {
+            frames = count;
             words.RemoveAt(words.Count - 1);
-        }
-        else
-        {
-            frames = 1;
         }
         List<KeyCode> keys = new List<KeyCode>();
         foreach (string word in words)
