@@ -27,6 +27,15 @@ public class JobTests
         Assert.True(Cat.transform.localScale.x < 0);
         Game.Type("D 5");
         Assert.True(Cat.transform.localScale.x > 0);
+
+        // A scene without a GameManager
+        Engine.Reset();
+        GameManager.instance = null;
+        GameObject kitten = new GameObject("Kitten");
+        kitten.AddComponent<Rigidbody2D>();
+        kitten.AddComponent<PlayerMovement>();
+        Game.Type("A 5");
+        Assert.Equal(-1, kitten.transform.localScale.x);
     }
 
     [Fact]
@@ -207,6 +216,12 @@ public class JobTests
         WalkTo(RiceBox);
         Assert.Same(Find<TMP_Text>("ObjectNameText"), GameManager.instance.objectNameText);
         Assert.Equal("Rice", Name().Item1);
+
+        // The timer's text on another object
+        CountdownTimer clock = new GameObject("Clock").AddComponent<CountdownTimer>();
+        clock.timerText = Level.Text("Clock Text", new GameObject("Clock Canvas"), "");
+        Game.Type("1");
+        Assert.Equal("01:59", clock.timerText.text);
     }
 
     [Fact]

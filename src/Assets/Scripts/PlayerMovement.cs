@@ -28,8 +28,8 @@ public class PlayerMovement : MonoBehaviour
         if (GameManager.instance != null)
         {
             GameManager.instance.player = gameObject;
+            GameManager.instance.playerSpawnPoint = this.transform.position;
         }
-        GameManager.instance.playerSpawnPoint = this.transform.position;
         playerScale = transform.localScale;
     }
 

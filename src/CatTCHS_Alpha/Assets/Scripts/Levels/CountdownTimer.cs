@@ -13,7 +13,10 @@ public class CountdownTimer : MonoBehaviour
     {
         timeLeft = totalTime;
         UpdateTimerText();
-        timerText = GetComponent<TMP_Text>();
+        if (timerText == null)
+        {
+            timerText = GetComponent<TMP_Text>();
+        }
         StartTimer();
     }
 
