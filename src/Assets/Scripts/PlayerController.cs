@@ -153,10 +153,10 @@ public class PlayerController : MonoBehaviour
             if (!cookware.isCooking && cookware.PeekIngredient() != null)
             {
                 Ingredient ingredient = cookware.PopIngredient();
-                Grabbable component = ingredient.GetComponent<Grabbable>();
+                Grabbable grabbable = ingredient.GetComponent<Grabbable>();
                 ingredient.gameObject.SetActive(true);
-                component.Grab(transform);
-                grabbedObject = component;
+                grabbable.Grab(transform);
+                grabbedObject = grabbable;
                 return;
             }
         }
