@@ -145,8 +145,7 @@ public class GameManager : MonoBehaviour
     {
         foreach(IngredientTransformation ingredientTransformation in ingredientTransformationList)
         {
-            bool canTransform = ingredientTransformation.CanTransform(currentIngredients, currentMethod);
-            if(canTransform)
+            if(ingredientTransformation.CanTransform(currentIngredients, currentMethod))
             {
                 return ingredientTransformation;
             }
